@@ -26,16 +26,16 @@ namespace DrawMethod_XHDCZ
                     double h = d["h"];
                     double L = d["L"];
                     double W = d["W"];
-                    double va = d["ha"] * Math.PI / 180;
-                    double ha = d["va"] * Math.PI / 180;
+                    double ha = d["ha"] * Math.PI / 180;
+                    double va = d["va"] * Math.PI / 180;
                     double a = d["a"] * Math.PI / 180;
                     // A is the horizontal run of length L along the slope, and B widens W so the
                     // cross-section stays W across the slope. For example, L=10 and 60° give A=5,
                     // and W=4 gives B=8. Near 90° the cosine goes to zero and B blows up.
-                    double A = L * Math.Cos(va);
-                    double B = W / Math.Cos(va);
-                    double ha2 = -va;
-                    double va2 = -ha;
+                    double A = L * Math.Cos(ha);
+                    double B = W / Math.Cos(ha);
+                    double ha2 = -ha;
+                    double va2 = -va;
                     double x = d["x"];
                     double y = d["y"];
                     double z = d["z"];
